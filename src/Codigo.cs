@@ -39,14 +39,15 @@ public class Codigo : MonoBehaviour
         {
             if (currentTime > tiempoRegreso)
             {
-                // Exact float comparison: the rewind stops only when steps of 0.1 land exactly on
-                // the starting y.
-                if (transform.position.y != posicionInicial.y)
+                // Float steps of 0.1 need not land exactly on the starting y, so the rewind stops
+                // within half a step of it and sets the line there.
+                if (transform.position.y < posicionInicial.y - 0.05f)
                 {
                     transform.Translate(new Vector3(0, 0.1f), Space.World);
                 }
                 else
                 {
+                    transform.position = new Vector3(transform.position.x, posicionInicial.y, transform.position.z);
                     Rebobinar = false;
                 }
                 

@@ -22,6 +22,7 @@ public class DissapearFX : MonoBehaviour
     {
         // Random.Range with int bounds excludes the upper bound, so the result is a valid index
         // into Array.
-        float randomValue = Random.Range(0, Array.Length);
+        int randomValue = Random.Range(0, Array.Length);
+        Array[randomValue].gameObject.SetActive(false);
     }
 }

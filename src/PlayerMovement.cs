@@ -80,8 +80,8 @@ public class PlayerMovement : MonoBehaviour
             Walking = false;
 
         }
-        // The walking clip is played when Walking is false, which restarts it on every idle frame.
-        if (!Walking)
+        // The walking clip is played while the player walks, which restarts it on every walking frame.
+        if (Walking)
         {
             AudioManager.instance.PlayClip("Walking", "Effects1");
         }
