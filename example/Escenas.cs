@@ -54,8 +54,9 @@ public static class Escenas
         // Quadrant 1: tile n starts on space 2, 3, 1, 4 (layout 3,1,2,4), the buttons below.
         GameObject giro = Cuadrante(manager, 1, "GiroBotones");
         Vector2[] espacios = { new(11, 9), new(13, 9), new(11, 7), new(13, 7) };
-        Asignar(giro.AddComponent<GiroBotones>(), "Espacios", espacios.Select((e, i) => Crear("Espacio" + (i + 1), giro.transform, e.x, e.y).transform).ToArray());
-        Asignar(giro.GetComponent<GiroBotones>(), "Tiles", new[] { 1, 2, 0, 3 }.Select((e, i) => Crear("Tile" + (i + 1), giro.transform, espacios[e].x, espacios[e].y).transform).ToArray());
+        GiroBotones puzzle = giro.AddComponent<GiroBotones>();
+        Asignar(puzzle, "Espacios", espacios.Select((e, i) => Crear("Espacio" + (i + 1), giro.transform, e.x, e.y).transform).ToArray());
+        Asignar(puzzle, "Tiles", new[] { 1, 2, 0, 3 }.Select((e, i) => Crear("Tile" + (i + 1), giro.transform, espacios[e].x, espacios[e].y).transform).ToArray());
         Crear("BotonGiraDos", giro.transform, 11, 5, 0.5f).AddComponent<BotonGiraDos>();
         Crear("BotonGiraTres", giro.transform, 13, 5, 0.5f).AddComponent<BotonGiraTres>();
 
