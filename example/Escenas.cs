@@ -31,6 +31,8 @@ public static class Escenas
         movimiento.PuedeSaltar = true;
 
         GameObject camara = Crear("Main Camera", null, 0, 0);
+        // As in a 2D scene, the camera stands 10 units in front of the sprites at depth 0.
+        camara.transform.position = new Vector3(0f, 0f, -10f);
         camara.tag = "MainCamera";
         Camera camera = camara.AddComponent<Camera>();
         CameraMovement seguir = camara.AddComponent<CameraMovement>();

@@ -42,7 +42,7 @@ public static class Program
                 GameObject jugador = GameObject.Find("Player");
                 Camera camara = Camera.main;
                 Console.WriteLine($"player {(jugador != null ? Texto(jugador.transform.position) : "-")}, camera "
-                    + (camara != null ? $"{Texto(camara.transform.position)} size {camara.orthographicSize}" : "-") + $", scene {SceneManager.loaded}");
+                    + (camara != null ? $"{Texto(camara.transform.position)} depth {camara.transform.position.z} size {camara.orthographicSize}" : "-") + $", scene {SceneManager.loaded}");
                 return false;
             default:
                 Console.WriteLine($"unknown command {comando}: d a w s f j . c ?");

@@ -105,7 +105,7 @@ public class CameraMovement : MonoBehaviour
             Camera.main.orthographicSize = CantidadZoom;
             // The overview is centred on the world origin, and the player is frozen while it is
             // shown.
-            this.transform.position = Vector2.zero;
+            this.transform.position = new Vector3(0f, 0f, transform.position.z);
             myMovement.PuedeMoverse = false;
             myMovement.PuedeSaltar = false;
 
@@ -114,7 +114,7 @@ public class CameraMovement : MonoBehaviour
         {
             Camera.main.orthographicSize = ZoomNormal;
             // On return the camera jumps straight to the player rather than easing back.
-            this.transform.position = new Vector2(PlayerTransform.position.x, PlayerTransform.position.y);
+            this.transform.position = new Vector3(PlayerTransform.position.x, PlayerTransform.position.y, transform.position.z);
             myMovement.PuedeMoverse = true;
             myMovement.PuedeSaltar = true;
 

@@ -73,12 +73,12 @@ public class GameManager : MonoBehaviour
         myPlayerMovement.PuedeMoverse = false;
         myPlayerMovement.PuedeSaltar = false;
         mainCamera.orthographicSize = 25f;
-        mainCamera.transform.position = Vector2.zero;
+        mainCamera.transform.position = new Vector3(0f, 0f, mainCamera.transform.position.z);
         Invoke("AnimacionFondo", 2f);
     }
     private void AnimacionFondo()
     {
-        mainCamera.transform.position = Vector2.zero;
+        mainCamera.transform.position = new Vector3(0f, 0f, mainCamera.transform.position.z);
         fondoNegro.SetBool("Final", true);
         Invoke("CambiarEscena", 3f);
 

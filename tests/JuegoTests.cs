@@ -138,11 +138,13 @@ public class JuegoTests
         Pulsar("Jump");
         Assert.Equal(20f, Camera.main.orthographicSize);
         Assert.Equal(0f, camara.position.x);
+        Assert.Equal(-10f, camara.position.z);
         Mantener("Horizontal", 1f, 5);
         Assert.Equal(5f, Jugador.position.x);
         Pulsar("Jump");
         Assert.Equal(5f, Camera.main.orthographicSize);
         Assert.Equal(5f, camara.position.x);
+        Assert.Equal(-10f, camara.position.z);
     }
 
     [Fact]
@@ -280,6 +282,7 @@ public class JuegoTests
         Assert.False(Manager.myPlayerMovement.PuedeMoverse);
         Assert.Equal(25f, Camera.main.orthographicSize);
         Assert.Equal(0f, Camera.main.transform.position.x);
+        Assert.Equal(-10f, Camera.main.transform.position.z);
         Frames(125);
         Assert.Contains("Animator FondoNegro: Final = True", Salida);
         Assert.DoesNotContain("LoadScene 1", Salida);
