@@ -44,6 +44,7 @@ public class Codigo : MonoBehaviour
                 if (transform.position.y < posicionInicial.y - 0.05f)
                 {
                     transform.Translate(new Vector3(0, 0.1f), Space.World);
+                    currentTime = 0f;
                 }
                 else
                 {

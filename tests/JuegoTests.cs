@@ -243,7 +243,10 @@ public class JuegoTests
         float visto = Time.time;
         HastaQue(() => codigo.Rebobinar);
         Assert.Equal(1f, Time.time - visto, 1);
-        Assert.True(codigo.transform.position.y < 1f);
+        float abajo = codigo.transform.position.y;
+        Assert.True(abajo < 1f);
+        Frames(60);
+        Assert.InRange(codigo.transform.position.y - abajo, 0.05f, 0.25f);
 
         HastaQue(() => !codigo.Rebobinar);
         Assert.Equal(2f, codigo.transform.position.y);
