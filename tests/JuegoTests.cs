@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// Each test plays the program's scenes on a fresh engine, as the program does, and reads what the
-/// stand-in prints. Numbers name the jobs of shared/jobs.md.
+/// stand-in prints.
 /// </summary>
 public class JuegoTests
 {
@@ -79,7 +79,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job1_StartTheWorld_KeepsTheFirstAudioManagerOnReload()
+    public void StartTheWorld_KeepsTheFirstAudioManagerOnReload()
     {
         Assert.Equal(0, SceneManager.loaded);
         Assert.Contains("AudioSource AudioManager plays 8bitsSong (loop)", Salida);
@@ -97,7 +97,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job2_WalkAndJump()
+    public void WalkAndJump()
     {
         Animator animator = Buscar<Animator>("Player");
         Frames(5);
@@ -124,7 +124,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job3_CameraFollowsAfterASecond_AndJumpTogglesTheOverview()
+    public void CameraFollowsAfterASecond_AndJumpTogglesTheOverview()
     {
         Transform camara = Camera.main.transform;
         Llevar(11f, 0f);
@@ -148,7 +148,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job4_PlayClipGivesTheSoundToEverySourceOfThatName_AndAnUnknownNameOnlyWarns()
+    public void PlayClipGivesTheSoundToEverySourceOfThatName_AndAnUnknownNameOnlyWarns()
     {
         AudioSource[] fuentes = AudioManager.instance.sources;
         fuentes[1].name = "Effects2";
@@ -163,7 +163,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job5_OnlyThePlayerEnteringAZoneTurnsItsGameOn()
+    public void OnlyThePlayerEnteringAZoneTurnsItsGameOn()
     {
         GameObject juego = Buscar<ZonaJuegos>("Zona1").Juego;
         GameObject otro = new GameObject("Otro");
@@ -177,7 +177,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job6_Tutorial_MarksEachBlockAndCompletesWithAll()
+    public void Tutorial_MarksEachBlockAndCompletesWithAll()
     {
         Llevar(6f, -4f);
         Frames(1);
@@ -195,7 +195,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job7_TilePuzzle_SolvedBySwapsAndRotations()
+    public void TilePuzzle_SolvedBySwapsAndRotations()
     {
         Llevar(6f, 4f);
         Frames(1);
@@ -214,7 +214,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job8_RhythmGame_ThreeHitsComplete_AndAFarNoteIsNoHit()
+    public void RhythmGame_ThreeHitsComplete_AndAFarNoteIsNoHit()
     {
         Llevar(-6f, 4f);
         Frames(1);
@@ -235,7 +235,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job8_RhythmGame_AMissedNoteRewindsTheLineToItsStart()
+    public void RhythmGame_AMissedNoteRewindsTheLineToItsStart()
     {
         Llevar(-6f, 4f);
         Codigo codigo = Buscar<Codigo>("Codigo");
@@ -253,7 +253,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job9_TimedBlocks_LockOnlyOnTheFirstSprite()
+    public void TimedBlocks_LockOnlyOnTheFirstSprite()
     {
         Llevar(-6f, -4f);
         for (int i = 1; i <= 3; i++)
@@ -272,7 +272,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job10_TheFourthCompletionRunsTheEnding()
+    public void TheFourthCompletionRunsTheEnding()
     {
         for (int i = 0; i < 3; i++) Manager.IncrementarContador();
         Assert.DoesNotContain("LoadScene 1", Salida);
@@ -294,7 +294,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job11_FinalScene_PlaysTheVideoOnceAndRestarts()
+    public void FinalScene_PlaysTheVideoOnceAndRestarts()
     {
         SceneManager.LoadScene(1);
         Frames(2);
@@ -311,7 +311,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job12_DisappearEffect_HidesElementsOnlyWhileReady()
+    public void DisappearEffect_HidesElementsOnlyWhileReady()
     {
         DissapearFX efecto = new GameObject("Efecto").AddComponent<DissapearFX>();
         efecto.Array = new[] { new GameObject("A").transform, new GameObject("B").transform, new GameObject("C").transform };
