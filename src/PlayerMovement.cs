@@ -96,8 +96,8 @@ public class PlayerMovement : MonoBehaviour
     {
         if(Input.GetButtonDown("Fire1"))
         {
-            // Movement stays off after a jump until ActivarMovimiento sets it back, presumably
-            // from the jump animation.
+            // Movement stays off after a jump until the jump animation's event calls
+            // ActivarMovimiento.
             PuedeMoverse = false;
             myAnimator.SetTrigger("Jump");
             AudioManager.instance.PlayClip("Jump", "Effects1");
